@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class AIDifficultyEnum : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+}
