@@ -52,18 +52,18 @@ public class BallController : MonoBehaviour
             paddleHit.Play();
             float hitFactor = this.hitFactor(this.transform.position, col.transform.position, col.collider.bounds.size.y);
 
-            Vector2 deltaV = new Vector2(1, hitFactor).normalized;
+            Vector2 direction = new Vector2(1, hitFactor).normalized;
             actualSpeed += incrementSpeedBy;
-            rb.velocity = deltaV * actualSpeed;
+            rb.velocity = direction * actualSpeed;
         }
         if (col.gameObject.name == "RightBumper")
         {
             paddleHit.Play();
             float hitFactor = this.hitFactor(this.transform.position, col.transform.position, col.collider.bounds.size.y);
 
-            Vector2 deltaV = new Vector2(-1, hitFactor).normalized;
+            Vector2 direction = new Vector2(-1, hitFactor).normalized;
             actualSpeed += incrementSpeedBy;
-            rb.velocity = deltaV * actualSpeed;
+            rb.velocity = direction * actualSpeed;
         }
         if (col.gameObject.name == "TopWall" || col.gameObject.name == "BottomWall")
         {
