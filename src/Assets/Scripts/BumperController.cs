@@ -72,7 +72,6 @@ public class BumperController : MonoBehaviour
     public void DisableEnableInput(bool option)
     {
         if (!option) { inputDisabler = 0; }
-
-        else { inputDisabler = 1; };
+        else { inputDisabler = 1; }
     }
 }
